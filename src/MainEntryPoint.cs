@@ -34,6 +34,8 @@ class Employee
 	}
 }
 
+delegate bool CompareOp(object lhs, object rhs);
+
 // Bubblesorter class.
 class BubbleSorter
 {

@@ -58,6 +58,7 @@ namespace UnityEngine
 				return;
 			}
 			pendingLoad = index;
+			pendingAsync = null;
 		}
 
 		internal static AsyncOperation LoadAsync(int index)

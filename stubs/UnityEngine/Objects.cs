@@ -112,11 +112,11 @@ namespace UnityEngine
 			return components.OfType<T>().ToArray();
 		}
 
-		public void SendMessage(string methodName)
+		public void SendMessage(string methodName, object value = null)
 		{
-			foreach (Component component in components.ToArray())
+			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray())
 			{
-				Engine.Call(component, methodName);
+				Engine.Call(behaviour, methodName, value == null ? new object[0] : new[] { value });
 			}
 		}
 	}

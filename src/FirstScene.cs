@@ -102,7 +102,7 @@ public class FirstScene : MonoBehaviour
         print("DesertLocksLvl03 = " + PlayerPrefs.GetInt("DesertLocksLvl03"));
         print("SunnyLocks = " + PlayerPrefs.GetInt("SunnyLocks"));
         print("SnowLocks = " + PlayerPrefs.GetInt("SnowLocks"));
-        print("DesertLock = " + PlayerPrefs.GetInt("DesertLock"));
+        print("DesertLocks = " + PlayerPrefs.GetInt("DesertLocks"));
         print("SelectAnv = " + PlayerPrefs.GetInt("SelectAnv"));
         print("SelectLap = " + PlayerPrefs.GetInt("SelectLap"));
     }
@@ -187,9 +187,9 @@ public class FirstScene : MonoBehaviour
             PlayerPrefs.SetInt("SnowLocks", 0);
 
         }
-        if (!PlayerPrefs.HasKey("DesertLock"))
+        if (!PlayerPrefs.HasKey("DesertLocks"))
         {
-            PlayerPrefs.SetInt("DesertLock", 0);
+            PlayerPrefs.SetInt("DesertLocks", 0);
 
         }
         if (!PlayerPrefs.HasKey("Car01"))

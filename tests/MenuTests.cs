@@ -16,7 +16,9 @@ public class MenuTests : Play
 		Assert.Equal(5, PlayerPrefs.GetInt("LVL01Stars"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectLap"));
 		Assert.Equal("On", PlayerPrefs.GetString("isSound"));
-		Assert.Contains("SunnyLocksLvl01 = 1", Run("click FirstScene.DebugAllPlayerPrefebs"));
+		Assert.Equal(0, PlayerPrefs.GetInt("DesertLocks", -1));
+		Assert.False(PlayerPrefs.HasKey("DesertLock"));
+		Assert.Contains("DesertLocks = 0", Run("click FirstScene.DebugAllPlayerPrefebs"));
 	}
 
 	[Fact]

@@ -16,7 +16,7 @@ public static class Scenes
 		Add(2, "Carselection", Carselection);
 		Add(3, "LevelScene", LevelSelection);
 		Add(4, "GamePlay", () => {});
-		Add(5, "PlayerName", () => {});
+		Add(5, "PlayerName", () => Fill(Make("NameSceneController").AddComponent<NameSceneController>()));
 		Add(6, "Splash", () => Fill(Make("SplashLoader").AddComponent<SplashLoader>()));
 		Add(7, "Leaderboard", Leaderboard);
 	}

@@ -22,6 +22,21 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void NameScreenSavesATypedNameAndRefusesAnEmptyOne()
+	{
+		Start();
+		Run("click NameSceneController.OnSaveName", "wait 2");
+		AssertScene(5);
+		Assert.Equal("", PlayerPrefs.GetString("PlayerName"));
+
+		Assert.Contains("scene 1 MainScreen", Run("set NameSceneController.NameText Alice", "click NameSceneController.OnSaveName", "wait 2"));
+		Assert.Equal("Alice", TextOf("MM_ChangeNameText"));
+		Run("click MainSceneController.MM_ChangeNameBtnFunc", "wait 2");
+		AssertScene(5);
+		Assert.Equal("Alice", TextOf("NameText"));
+	}
+
+	[Fact]
 	public void ASavedNameOpensTheMainMenu()
 	{
 		Assert.Contains("scene 1 MainScreen", Start("PlayerName=Alice", "Coins=700"));

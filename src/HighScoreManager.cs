@@ -211,20 +211,28 @@ public class HighScoreManager : MonoBehaviour
 
     public static void init()
     {
-        
+        Social.localUser.Authenticate(ProcessAuthentication);
        
     }
 
     //to check user is responded or not
     public static bool IsUserAuthenticated()
     {
-        return false;
+        return Social.localUser.authenticated;
     }
 
     //To process authentication
     public static void ProcessAuthentication(bool success)
     {
-        
+        if (success)
+        {
+            Debug.Log("Authenticated, checking achievements");
+            Social.LoadAchievements(ProcessLoadedAchievements);
+        }
+        else
+        {
+            Debug.Log("Failed to authenticate");
+        }
     }
 
     //to process loaded achievements
@@ -264,28 +272,40 @@ public class HighScoreManager : MonoBehaviour
     //method to display default online leaderboard
     public static void DisplayOnlineLeaderboard()
     {
-        
+        init();
+        Social.ShowLeaderboardUI();
 	}
 
     //method to submit score to leaderboard
     public static void submitScoreToLeaderboard(int scoreToSubmit, string IOSLeaderBoardID)
     {
-
+        init();
+        Social.ReportScore(scoreToSubmit, IOSLeaderBoardID, (bool result) =>
+        {
+            if (result)
+            {
+                Debug.Log("Successfully reported score " + scoreToSubmit + " on leaderboard " + IOSLeaderBoardID);
+            }
+            else
+            {
+                Debug.Log("Failed to report score");
+            }
+        });
 	}
 
     public static void init(int AndroidappID,string AndroidAppAuth)
     {
-       
+        init();
     }
 
     public static void DisplayOnlineLeaderboard(int AndroidLeaderBoardID)
     {
-        
+        DisplayOnlineLeaderboard();
     }
 
     public static void submitScoreToLeaderboard(int scoreToSubmit, int AndroidLeaderBoardID)
     {
-
+        submitScoreToLeaderboard(scoreToSubmit, AndroidLeaderBoardID.ToString());
     }
 
 

@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class LeaderboardTests
+public class LeaderboardTests : Play
 {
 	[Fact]
 	public void LocalLeaderboardKeepsTheBestScoresFirst()
@@ -35,5 +35,18 @@ public class LeaderboardTests
 		HighScoreManager.saveHighScore(100, "Ann", "");
 		Assert.Null(HighScoreManager.displayHighScore(""));
 		Assert.Empty(PlayerPrefs.Lines);
+	}
+
+	[Fact]
+	public void OnlineLeaderboardAndAchievementsGoThroughThePlatform()
+	{
+		Start("PlayerName=Alice");
+		Assert.Contains("Authenticated", Run("load 7", "gui Initialize Online LeaderBoard"));
+		Assert.True(HighScoreManager.IsUserAuthenticated());
+		string shown = Run("gui Submit Score Online", "set GUIManager.playerScore 450", "gui Submit Score Online", "gui Display Online LeaderBoard");
+		Assert.Contains("leaderboard 123456: 450, 100", shown);
+
+		HighScoreManager.submitAcheivement(50, "FirstWin");
+		Assert.Contains("Got 1 achievements", Run("gui Initialize Online LeaderBoard"));
 	}
 }

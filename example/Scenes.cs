@@ -1,6 +1,7 @@
 // The build's scene list: not a scene file but the engine's part, as code that creates each scene's
 // objects and sets what the inspector sets. Reference fields left unset get fresh objects named after them.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -15,7 +16,7 @@ public static class Scenes
 		Add(1, "MainScreen", MainScreen);
 		Add(2, "Carselection", Carselection);
 		Add(3, "LevelScene", LevelSelection);
-		Add(4, "GamePlay", () => {});
+		Add(4, "GamePlay", GamePlay);
 		Add(5, "PlayerName", () => Fill(Make("NameSceneController").AddComponent<NameSceneController>()));
 		Add(6, "Splash", () => Fill(Make("SplashLoader").AddComponent<SplashLoader>()));
 		Add(7, "Leaderboard", Leaderboard);
@@ -130,5 +131,111 @@ public static class Scenes
 	static void Leaderboard()
 	{
 		Fill(Make("GUIManager").AddComponent<GUIManager>()).leaderboardName = "Race";
+	}
+
+	static GameObject Box(string name, string tag, float x, float z, Vector3 size)
+	{
+		GameObject box = Make(name, null, x, z);
+		box.tag = tag;
+		box.AddComponent<Collider>().size = size;
+		return box;
+	}
+
+	static void Field(object owner, string name, object value)
+	{
+		owner.GetType().GetField(name).SetValue(owner, value);
+	}
+
+	static IList ListOf(object owner, string name)
+	{
+		return (IList)owner.GetType().GetField(name).GetValue(owner);
+	}
+
+	// The race: a road along +z between two walls, four waypoints, two boosters and five car groups.
+	static void GamePlay()
+	{
+		PlaySceneController play = Make("PlaySceneController").AddComponent<PlaySceneController>();
+		Vector3 line = new Vector3(20, 10, 2);
+		Transform start = Box("StartWaypointCollider", "WaypointCollider", 0, 0, line).transform;
+		Box("Waypoint1", "WaypointCollider", 0, 200, line);
+		Box("Waypoint2", "WaypointCollider", 0, 400, line);
+		Box("EndWaypointCollider", "WaypointCollider", 0, 600, line);
+		Box("Col_Left", "Untagged", -10.5f, 300, new Vector3(1, 10, 1400));
+		Box("Col_Right", "Untagged", 10.5f, 300, new Vector3(1, 10, 1400));
+		play.AllBoosterObjs = new List<GameObject> { Box("Booster1", "BOOSTER", 0, 100, Vector3.one * 2), Box("Booster2", "BOOSTER", 0, 300, Vector3.one * 2) };
+		play.AllBoosterObjs.ForEach(booster => booster.AddComponent<PopUp>());
+		play.AllPlayersNamesStore = new List<string> { "Ayrton Senna", "Mario Andretti", "A J Foyt", "Mark Donohue" };
+		play.RankNoLastString = new List<string> { "st", "nd", "rd", "th", "th" };
+		play.SelectColor = new Color(1, 0.8f, 0);
+		play.DeselectColor = new Color(1, 1, 1, 0.5f);
+		play.MapPoint = Entries<MiniMapCarsArrow>("MapPoint", 5, play.transform);
+		play.GP_TMPRankNameList = Entries<Text>("GP_TMPRankNameList", 5, play.transform);
+		play.GP_TMPRankTextList = Entries<Text>("GP_TMPRankTextList", 5, play.transform);
+		play.GP_RankBGList = Entries<Image>("GP_RankBGList", 5, play.transform);
+		play.CS_Names = Entries<Text>("CS_Names", 5, play.transform);
+		play.CS_Icons = Entries<Image>("CS_Icons", 5, play.transform);
+		play.CS_Times = Entries<Text>("CS_Times", 5, play.transform);
+		play.CS_RankBG = Entries<Image>("CS_RankBG", 5, play.transform);
+		play.CS_IconSprites = Entries<Sprite>("CS_IconSprites", 5);
+		play.LevelStarSprites = Entries<Sprite>("LevelStarSprites", 6);
+		play.TrackSelect = Entries<GameObject>("TrackSelect", 3, play.transform);
+		play.MSkybox = Entries<Material>("MSkybox", 3);
+		play.RCC_MobileButtonsIn = Make("RCC_MobileButtonsIn", play.transform).AddComponent<RCC_MobileButtons>();
+		play.RCC_MobileButtonsIn.carControllers = new RCC_CarControllerV3[1];
+		for (int group = 1; group <= 5; group++)
+		{
+			CarGroup(play, group, start);
+		}
+		Fill(play);
+		Fill(Make("MainEntryPoint").AddComponent<MainEntryPoint>());
+	}
+
+	// Car group N: the player's racer and four AI racers side by side behind the start line, hidden at load.
+	static void CarGroup(PlaySceneController play, int group, Transform start)
+	{
+		GameObject main = Make("Car0" + group + "Main");
+		play.MainCarsObjs.Add(main);
+		Field(play, "Car0" + group + "Main", main.transform);
+		List<Car> cars = new List<Car>();
+		for (int index = 0; index < 5; index++)
+		{
+			GameObject racer = Make("Racer" + index, main.transform, index * 3.5f - 8, -5);
+			Car car = racer.AddComponent<Car>();
+			car.PlaySceneControllerIn = play;
+			car.CarLogoVal = index;
+			car.lastWaypoint = start;
+			cars.Add(car);
+			if (index == 0)
+			{
+				LewisHamilton driver = racer.AddComponent<LewisHamilton>();
+				driver.CarIn = car;
+				driver.CPlaySceneC = play;
+				driver.RCC_CarControllerV3In = racer.AddComponent<RCC_CarControllerV3>();
+				driver.PlayerRigi = racer.AddComponent<Rigidbody>();
+				Field(play, "PlayerCar0" + group, driver.RCC_CarControllerV3In);
+				Field(play, "PlayerCarRigidBody0" + group, driver.PlayerRigi);
+				ListOf(play, "MuteCars0" + group + "Sounds").Add(driver.RCC_CarControllerV3In);
+				Fill(driver);
+			}
+			else
+			{
+				AyrtonSenna ai = racer.AddComponent<AyrtonSenna>();
+				ai.PlayerCar = cars[0];
+				ai.CarIn = car;
+				ListOf(play, "MuteCars0" + group + "Sounds").Add(racer.AddComponent<RCC_CarControllerV3>());
+				ai.RCC_AICarControllerIn = racer.AddComponent<RCC_AICarController>();
+				ListOf(play, "OtherAllPlayer0" + group).Add(ai.RCC_AICarControllerIn);
+				ListOf(play, "OtherAllPlayerRigidBody0" + group).Add(racer.AddComponent<Rigidbody>());
+			}
+			racer.AddComponent<Collider>().size = new Vector3(2, 1, 4);
+			if (index == 0)
+			{
+				Fill(racer.AddComponent<CarsLight>());
+			}
+		}
+		RaceManager race = main.AddComponent<RaceManager>();
+		race.PlaySceneControllerIn = play;
+		race.allCars = cars;
+		main.SetActive(false);
 	}
 }

@@ -24,7 +24,7 @@ public abstract class Play
 
 	protected static GameObject Shown(string name)
 	{
-		return Engine.Objects.Last(o => o.name == name);
+		return Engine.Objects.Where(o => o.name == name).OrderBy(o => o.activeInHierarchy).Last();
 	}
 
 	protected static string TextOf(string name)

@@ -35,6 +35,10 @@ public class Host
 		{
 			Execute(line.Trim());
 		}
+		catch (Exception exception)
+		{
+			Console.WriteLine("cannot do \"" + line + "\": " + exception.Message);
+		}
 		finally
 		{
 			Console.SetOut(console);
@@ -199,15 +203,25 @@ public class Host
 			foreach (Component component in shown.GetComponents<Component>())
 			{
 				if (component is Text label)
+				{
 					line += " text=\"" + label.text + "\"";
+				}
 				else if (component is Image image)
+				{
 					line += " sprite=" + (image.sprite == null ? "none" : image.sprite.name) + " fill=" + image.fillAmount.ToString("F2", CultureInfo.InvariantCulture);
+				}
 				else if (component is Button button)
+				{
 					line += " interactable=" + button.interactable.ToString().ToLower();
+				}
 				else if (component is AudioSource audio)
+				{
 					line += (audio.isPlaying ? " playing" : "") + (audio.mute ? " muted" : "");
+				}
 				else if (component is Renderer renderer)
+				{
 					line += " alpha=" + renderer.material.color.a.ToString("F2", CultureInfo.InvariantCulture);
+				}
 			}
 			Console.WriteLine(line);
 		}

@@ -44,15 +44,25 @@ public static class Scenes
 				.Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && f.GetValue(owner) == null))
 			{
 				if (field.FieldType == typeof(string))
+				{
 					field.SetValue(owner, "");
+				}
 				else if (field.FieldType == typeof(GameObject))
+				{
 					field.SetValue(owner, Make(field.Name, owner.transform));
+				}
 				else if (field.FieldType == typeof(Transform))
+				{
 					field.SetValue(owner, Make(field.Name, owner.transform).transform);
+				}
 				else if (typeof(Component).IsAssignableFrom(field.FieldType))
+				{
 					field.SetValue(owner, Make(field.Name, owner.transform).AddComponent(field.FieldType));
+				}
 				else if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType))
+				{
 					field.SetValue(owner, Placeholder(field.FieldType, field.Name));
+				}
 			}
 		}
 		return owner;

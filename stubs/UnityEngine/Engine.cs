@@ -250,11 +250,7 @@ namespace UnityEngine
 			}
 			try
 			{
-				object result = info.Invoke(target, arguments);
-				if (result is IEnumerator routine && target is MonoBehaviour behaviour)
-				{
-					behaviour.StartCoroutine(routine);
-				}
+				info.Invoke(target, arguments);
 			}
 			catch (TargetInvocationException exception)
 			{

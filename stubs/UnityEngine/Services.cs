@@ -93,7 +93,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public Vector3 size = Vector3.one;
-		public bool enabled = true;
 	}
 
 	public struct LayerMask
@@ -108,8 +107,6 @@ namespace UnityEngine
 	{
 		public Transform transform;
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -119,7 +116,7 @@ namespace UnityEngine
 			hitInfo = new RaycastHit();
 			direction = direction.normalized;
 			float nearest = maxDistance;
-			foreach (Collider box in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).Where(c => c != null && c.enabled))
+			foreach (Collider box in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).Where(c => c != null))
 			{
 				float enter = 0, exit = float.MaxValue;
 				float[] start = { origin.x, origin.y, origin.z }, along = { direction.x, direction.y, direction.z };
@@ -144,7 +141,7 @@ namespace UnityEngine
 				if (!inside && enter <= exit && enter <= nearest)
 				{
 					nearest = enter;
-					hitInfo = new RaycastHit { transform = box.transform, collider = box, distance = enter, point = origin + direction * enter };
+					hitInfo = new RaycastHit { transform = box.transform, collider = box };
 				}
 			}
 			return hitInfo.collider != null;

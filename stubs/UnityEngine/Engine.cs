@@ -40,6 +40,7 @@ namespace UnityEngine
 			pendingLoad = null;
 			pendingAsync = null;
 			PlayerPrefs.DeleteAll();
+			PlayerPrefs.File = null;
 			Social.Reset();
 		}
 

@@ -44,7 +44,7 @@ namespace UnityEngine
 			Social.Reset();
 		}
 
-		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed).ToList(); } }
+		public static IEnumerable<GameObject> Objects { get { return objects.ToList(); } }
 
 		public static void Press(string label)
 		{

@@ -209,9 +209,22 @@ public class HighScoreManager : MonoBehaviour
 		return PlayerPrefs.GetInt("PlayerScore" + leaderboardName + ("1").ToString()).ToString();
     }
 
-    public static void init()
+    //signs in, then makes the online call once the platform has answered (at once if already signed in)
+    public static void init(Action onlineCall = null)
     {
-        Social.localUser.Authenticate(ProcessAuthentication);
+        if (onlineCall != null && IsUserAuthenticated())
+        {
+            onlineCall();
+            return;
+        }
+        Social.localUser.Authenticate((bool success) =>
+        {
+            ProcessAuthentication(success);
+            if (onlineCall != null)
+            {
+                onlineCall();
+            }
+        });
        
     }
 
@@ -254,8 +267,7 @@ public class HighScoreManager : MonoBehaviour
     {
         Debug.Log("Reporting Acheivement " + IOSAchievementID + " on leaderboard with percentage : " + percentageComplete);
 
-        init();
-        Social.ReportProgress(IOSAchievementID, percentageComplete, (bool result) =>
+        init(() => Social.ReportProgress(IOSAchievementID, percentageComplete, (bool result) =>
         {
             if (result)
             {
@@ -265,22 +277,20 @@ public class HighScoreManager : MonoBehaviour
             {
                 Debug.Log("Failed to report achievement");
             }
-        });
+        }));
 	
     }
 
     //method to display default online leaderboard
     public static void DisplayOnlineLeaderboard()
     {
-        init();
-        Social.ShowLeaderboardUI();
+        init(Social.ShowLeaderboardUI);
 	}
 
     //method to submit score to leaderboard
     public static void submitScoreToLeaderboard(int scoreToSubmit, string IOSLeaderBoardID)
     {
-        init();
-        Social.ReportScore(scoreToSubmit, IOSLeaderBoardID, (bool result) =>
+        init(() => Social.ReportScore(scoreToSubmit, IOSLeaderBoardID, (bool result) =>
         {
             if (result)
             {
@@ -290,7 +300,7 @@ public class HighScoreManager : MonoBehaviour
             {
                 Debug.Log("Failed to report score");
             }
-        });
+        }));
 	}
 
     public static void init(int AndroidappID,string AndroidAppAuth)

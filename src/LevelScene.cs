@@ -577,12 +577,13 @@ public class LevelScene : MonoBehaviour
 	public void SnowLocksFunc ()
 	{
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons); // Play Sound
-		if (PlayerPrefs.GetInt ("Coins") > AnvCoinsVal)
+		if (PlayerPrefs.GetInt ("Coins") >= AnvCoinsVal)
 		{
 			RequirementScreen.SetActive (false);
 			PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - AnvCoinsVal);
 			AnvCoinsVal = 0;
 			SnowLocks.SetActive (false);
+			SnowLocksLvl01.SetActive (false);
 			PlayerPrefs.SetInt ("SnowLocks", 1);
 			PlayerPrefs.SetInt ("SnowLocksLvl01", 1);
 			SetMainCoinsFunc();
@@ -596,12 +597,13 @@ public class LevelScene : MonoBehaviour
 	public void DesertLocksFunc ()
 	{
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons); // Play Sound
-		if (PlayerPrefs.GetInt ("Coins") > AnvCoinsVal)
+		if (PlayerPrefs.GetInt ("Coins") >= AnvCoinsVal)
 		{
 			RequirementScreen.SetActive (false);
 			PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - AnvCoinsVal);
 			AnvCoinsVal = 0;
 			DesertLocks.SetActive (false);
+			DesertLocksLvl01.SetActive (false);
 			PlayerPrefs.SetInt ("DesertLocks", 1);
 			PlayerPrefs.SetInt ("DesertLocksLvl01", 1);
 			SetMainCoinsFunc();
@@ -615,7 +617,7 @@ public class LevelScene : MonoBehaviour
 	public void SunnyLocksLvl02Func ()
 	{
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons); // Play Sound
-		if (PlayerPrefs.GetInt ("Coins") > 2000)
+		if (PlayerPrefs.GetInt ("Coins") >= 2000)
 		{
 			PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - 2000);
 			SunnyLocksLvl02.SetActive (false);
@@ -631,7 +633,7 @@ public class LevelScene : MonoBehaviour
 	public void SunnyLocksLvl03Func ()
 	{
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons); // Play Sound
-		if (PlayerPrefs.GetInt ("Coins") > 5000)
+		if (PlayerPrefs.GetInt ("Coins") >= 5000)
 		{
 			PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - 5000);
 			SunnyLocksLvl03.SetActive (false);
@@ -647,7 +649,7 @@ public class LevelScene : MonoBehaviour
 	public void SnowLocksLvl02Func ()
 	{
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons); // Play Sound
-		if (PlayerPrefs.GetInt ("Coins") > 2000)
+		if (PlayerPrefs.GetInt ("Coins") >= 2000)
 		{
 			PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - 2000);
 			SnowLocksLvl02.SetActive (false);
@@ -663,7 +665,7 @@ public class LevelScene : MonoBehaviour
 	public void SnowLocksLvl03Func ()
 	{
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons); // Play Sound
-		if (PlayerPrefs.GetInt ("Coins") > 5000)
+		if (PlayerPrefs.GetInt ("Coins") >= 5000)
 		{
 			PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - 5000);
 			SnowLocksLvl03.SetActive (false);
@@ -679,7 +681,7 @@ public class LevelScene : MonoBehaviour
 	public void DesertLocksLvl02Func ()
 	{ 
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons); // Play Sound
-		if (PlayerPrefs.GetInt ("Coins") > 2000)
+		if (PlayerPrefs.GetInt ("Coins") >= 2000)
 		{
 			PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - 2000);
 			DesertLocksLvl02.SetActive (false);
@@ -695,7 +697,7 @@ public class LevelScene : MonoBehaviour
 	public void DesertLocksLvl03Func ()
 	{
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons); // Play Sound		
-		if (PlayerPrefs.GetInt ("Coins") > 5000)
+		if (PlayerPrefs.GetInt ("Coins") >= 5000)
 		{
 			PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - 5000);
 			DesertLocksLvl03.SetActive (false);

@@ -101,13 +101,13 @@ public class LewisHamilton : MonoBehaviour {
 			if (other.gameObject.tag == "BOOSTER") {
 				SoundScripts.Instance.PlaySounds(SoundScripts.Instance.BoosterCollect);
 				if (RCC_CarControllerV3In.NoS < 100) {
-					RCC_CarControllerV3In.NoS += 30;
+					RCC_CarControllerV3In.NoS = System.Math.Min (RCC_CarControllerV3In.NoS + 30, 100);
 				} else {
 					RCC_CarControllerV3In.NoS = 100;
 				}
 				other.gameObject.SetActive (false);
 			}
-			if (CollisionWaypointFlag) {
+			if (CollisionWaypointFlag && other.gameObject.tag == "WaypointCollider") {
 				CollisionWaypointFlag = false;
 				if (other.gameObject.name == "StartWaypointCollider") {
 					S_LAPNo.text = "0" + GlobalData.iLapNo.ToString ();

@@ -41,9 +41,9 @@ public class LeaderboardTests : Play
 	public void OnlineLeaderboardAndAchievementsGoThroughThePlatform()
 	{
 		Start("PlayerName=Alice");
-		Assert.Contains("Authenticated", Run("load 7", "gui Initialize Online LeaderBoard"));
+		Assert.Contains("Successfully reported score 100", Run("load 7", "gui Submit Score Online"));
 		Assert.True(HighScoreManager.IsUserAuthenticated());
-		string shown = Run("gui Submit Score Online", "set GUIManager.playerScore 450", "gui Submit Score Online", "gui Display Online LeaderBoard");
+		string shown = Run("set GUIManager.playerScore 450", "gui Submit Score Online", "gui Display Online LeaderBoard");
 		Assert.Contains("leaderboard 123456: 450, 100", shown);
 
 		HighScoreManager.submitAcheivement(50, "FirstWin");

@@ -26,13 +26,13 @@ public class LevelTests : Play
 	[Fact]
 	public void LevelSelectionUnlocksWithCoinsOrSaysThereAreNotEnough()
 	{
-		ToLevels("PlayerName=Alice", "Coins=2050", "SnowLocks=1", "LVL01Stars=2");
-		Assert.False(Shown("SnowLocks").activeSelf);
-		Assert.True(Shown("DesertLocks").activeSelf);
+		ToLevels("PlayerName=Alice", "Coins=27050", "SunnyLocksLvl03=1", "LVL01Stars=2");
+		Assert.False(Shown("SunnyLocksLvl03").activeSelf);
+		Assert.True(Shown("SnowLocks").activeSelf);
 		Assert.Equal("LevelStarSprites2", SpriteOf("Level01StarImages"));
 
 		Run("click LevelScene.SunnyLocksLvl02Func");
-		Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(25050, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SunnyLocksLvl02"));
 		Assert.False(Shown("SunnyLocksLvl02").activeSelf);
 
@@ -40,7 +40,12 @@ public class LevelTests : Play
 		Assert.True(Shown("NotEnoughCoinsScreen").activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("DesertLocksLvl01"));
 
-		Run("click LevelScene.NotEnoughCoinsScreenOffFunc", "click LevelScene.OnClick_BtnSunnyLAP1 2", "click LevelScene.LBS_PlayBtnFunc", "wait 2");
+		Run("click LevelScene.NotEnoughCoinsScreenOffFunc", "click LevelScene.RequirementScreenOnFunc 25000", "click LevelScene.SnowLocksFunc");
+		Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
+		Assert.False(Shown("SnowLocks").activeSelf);
+		Assert.False(Shown("SnowLocksLvl01").activeSelf);
+
+		Run("click LevelScene.OnClick_BtnSunnyLAP1 2", "click LevelScene.LBS_PlayBtnFunc", "wait 2");
 		Assert.True(Shown("NotEnoughCoinsScreen").activeSelf);
 		AssertScene(3);
 		Assert.Contains("scene 2 Carselection", Run("click LevelScene.OnClick_BackBtn 2", "wait 2"));

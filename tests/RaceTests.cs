@@ -69,7 +69,7 @@ public class RaceTests : Play
 		Run("wait 7", Lap0);
 		Assert.Equal("2 / 2", TextOf("txtLapNo"));
 		Assert.False(GlobalData.iGameOver);
-		Run(Lap0);
+		Run(Lap0.Replace("EndWaypointCollider", "Col_Right EndWaypointCollider"));
 		Assert.True(GlobalData.iGameOver);
 	}
 

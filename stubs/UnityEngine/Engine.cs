@@ -170,6 +170,7 @@ namespace UnityEngine
 				Resume(coroutine);
 			}
 			atEndOfFrame = false;
+			Social.AnswerSignIns();
 			if (pendingAsync != null)
 			{
 				pendingAsync.progress = Math.Min(1f, pendingAsync.progress + 0.25f);

@@ -1,5 +1,6 @@
 // Stand-in of the platform's online leaderboard service behind Unity's Social API; not a real service.
-// Sign-in succeeds; scores and achievement progress are kept in memory per id.
+// Sign-in succeeds at the end of the frame it was asked in, as the platform answers later; scores and
+// achievement progress are kept in memory per id.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,11 +28,11 @@ namespace UnityEngine
 		class LocalUser : ILocalUser
 		{
 			public bool authenticated { get; set; }
+			public readonly List<Action<bool>> waiting = new List<Action<bool>>();
 
 			public void Authenticate(Action<bool> callback)
 			{
-				authenticated = true;
-				callback(true);
+				waiting.Add(callback);
 			}
 		}
 
@@ -52,6 +53,18 @@ namespace UnityEngine
 			user = new LocalUser();
 			boards.Clear();
 			achievements.Clear();
+		}
+
+		// The platform's answer to the sign-ins asked for: the engine calls it at the end of each frame.
+		internal static void AnswerSignIns()
+		{
+			Action<bool>[] answered = user.waiting.ToArray();
+			user.waiting.Clear();
+			foreach (Action<bool> callback in answered)
+			{
+				user.authenticated = true;
+				callback(true);
+			}
 		}
 
 		public static void ReportScore(long score, string board, Action<bool> callback)

@@ -26,8 +26,6 @@ public class Car : MonoBehaviour {
     }
 
     public void LateUpdate() {
-        System.TimeSpan ts = System.TimeSpan.FromSeconds(Time.deltaTime);
-
         if (!GlobalData.iGamePause && GamePlayFlag && GlobalData.isStart) {
 
             CarNo = GetCarPosition(RaceManager.Instance.allCars) - 1;

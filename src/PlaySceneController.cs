@@ -731,8 +731,6 @@ public class PlaySceneController : MonoBehaviour
 		CS_RM_CoinText.text = WinCoins.ToString ();
 		CS_RM_CoinTextShadow.text = WinCoins.ToString ();
 
-		int TempCoins = PlayerPrefs.GetInt ("Coins");
-
 		PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") + WinCoins);
 
 		CS_StoreText.text = PlayerPrefs.GetInt ("Coins").ToString ();
@@ -762,8 +760,6 @@ public class PlaySceneController : MonoBehaviour
 
 		CS_LP_CoinText.text = LoseCoins.ToString ();
 		CS_LP_CoinTextShadow.text = LoseCoins.ToString ();
-
-		int TempCoins = PlayerPrefs.GetInt ("Coins");
 
 		PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - LoseCoins);
 

@@ -206,7 +206,7 @@ public class HighScoreManager : MonoBehaviour
             return null;
         }
 
-		return PlayerPrefs.GetInt("PlayerScore" + leaderboardName + ("1").ToString()).ToString();
+		return PlayerPrefs.GetInt("PlayerScore" + leaderboardName + "1").ToString();
     }
 
     //signs in, then makes the online call once the platform has answered (at once if already signed in)

@@ -30,7 +30,7 @@ class Employee
 		Employee empLhs = (Employee)lhs;
 		Employee empRhs = (Employee)rhs;
 		
-		return (empRhs.salary > empLhs.salary)? true: false;
+		return empRhs.salary > empLhs.salary;
 	}
 }
 

@@ -318,7 +318,7 @@ public class FirstScene : MonoBehaviour
     }
     public void VisibleOffLoadingScreen()
     {
-        BlackBG.color = new Color(1, 1, 1, 1);
+        BlackBG.color = Color.white;
         StartCoroutine(FadeIn(BlackBG, 0, 2));
     }
     public IEnumerator CallMainMenuSceneFunc()

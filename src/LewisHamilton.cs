@@ -63,8 +63,8 @@ public class LewisHamilton : MonoBehaviour {
 			BoosterBar.fillAmount = NosVal;
 			txtLapNo.text = GlobalData.iLapNo + " / " + PlayerPrefs.GetInt ("SelectLap").ToString ();
 			if (WrongWayFlag) {
-				forward = transform.TransformDirection (new Vector3 (0, 0, 1));
-				pivotPos = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+				forward = transform.TransformDirection (Vector3.forward);
+				pivotPos = transform.position;
 				if (Physics.Raycast (pivotPos, Quaternion.AngleAxis (0, transform.up) * forward, out hit, (wideRayLength / 4), obstacleLayers)) {
 					if (hit.transform.gameObject.name == "Col_Left" || hit.transform.gameObject.name == "Col_Right") {
 						if (WrongWayInt < WaitTime) {

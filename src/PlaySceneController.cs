@@ -577,7 +577,7 @@ public class PlaySceneController : MonoBehaviour
 
 		CS_StarMainText.text = PlayerPrefs.GetInt ("AllStars").ToString () + "/45";
 
-		int LevelStartNo = GlobalData.iposition - 1;
+		int LevelStarNo = GlobalData.iposition - 1;
 
 		if (GlobalData.iposition != 1) 
 		{
@@ -591,7 +591,7 @@ public class PlaySceneController : MonoBehaviour
 
 		for (int i = 0; i < LevelStarSprites.Count; i++) 
 		{
-			if (i == LevelStartNo) 
+			if (i == LevelStarNo) 
 			{
 				GP_StarsImg.sprite = LevelStarSprites [i];
 			}

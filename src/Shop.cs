@@ -152,7 +152,7 @@ public class Shop : MonoBehaviour {
 			SoundScripts.Instance.AudioDecressFunc (SoundScripts.Instance.GamePlay, 0f, 2);
 		}
 		GlobalData.iCarNo = 1;
-		ChangePointLoightFunc ();
+		UpdateCarNameAndButtonsFunc ();
 		FirstScene.Instance.VisibleOffLoadingScreen ();
 		iTween.FadeTo (CS_PrevObj.gameObject, iTween.Hash("a", 1f, "time", 0.3f,"easetype",iTween.EaseType.easeOutExpo));
 		iTween.FadeTo (CS_NextObj.gameObject, iTween.Hash("a", 1f, "time", 0.3f,"easetype",iTween.EaseType.easeOutExpo));
@@ -284,9 +284,9 @@ public class Shop : MonoBehaviour {
 	}
 
 
-	#region Change Point Loight Func
+	#region Update Car Name And Buttons Func
 
-	void ChangePointLoightFunc()
+	void UpdateCarNameAndButtonsFunc()
 	{
 		for(int i=0;i<FirstScene.Instance.CS_CarNameList.Count;i++)
 		{
@@ -343,7 +343,7 @@ public class Shop : MonoBehaviour {
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons);
 		ChangeCarsFunc ("Right", GlobalData.iCarNo);
 		GlobalData.iCarNo++;
-		ChangePointLoightFunc ();
+		UpdateCarNameAndButtonsFunc ();
 		StartCoroutine (ChangeCarAllValuesFunc ());
 		ChangePlaynBuyBtnFunc ();
 	}
@@ -353,7 +353,7 @@ public class Shop : MonoBehaviour {
 		SoundScripts.Instance.PlaySounds (SoundScripts.Instance.AllButtons);
 		ChangeCarsFunc ("Left", GlobalData.iCarNo);
 		GlobalData.iCarNo--;
-		ChangePointLoightFunc ();
+		UpdateCarNameAndButtonsFunc ();
 		StartCoroutine (ChangeCarAllValuesFunc ());
 		ChangePlaynBuyBtnFunc ();
 	}

@@ -115,7 +115,7 @@ public class LewisHamilton : MonoBehaviour {
 					LastRotation = other.transform.eulerAngles;
 					LastPosition = new Vector3 (other.transform.position.x, transform.position.y+1, other.transform.position.z);
 				}
-				else if (other.gameObject.tag == "WaypointCollider") {
+				else {
 					LastRotation = other.transform.eulerAngles;
 					LastPosition = new Vector3 (other.transform.position.x, transform.position.y + 1, other.transform.position.z);
 					if (other.gameObject.name == "EndWaypointCollider") {
